@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+public class LoadGame : MonoBehaviour {
+
+	public int sceneNo;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	/// <summary>
+	/// The saved money key marks a player who has played before; only they see an interstitial
+	/// here.
+	/// </summary>
+	public void Load(){
+		if (PlayerPrefs.HasKey (Const.prefPossesionMoney)) {
+			AdfurikunUtility adfurikunUtility = FindObjectOfType<AdfurikunUtility> ();
+			if (adfurikunUtility) {
+				adfurikunUtility.showIntersAd (this.gameObject, 0);
+			}
+		}
+		GetComponent<AudioSource>().PlayOneShot(GetComponent<AudioSource> ().clip);
+		StartCoroutine (LoadCol ());
+	}
+
+	/// <summary>
+	/// The short wait lets the click sound play before the scene unloads. timeScale is reset in
+	/// case the scene was left paused.
+	/// </summary>
+	IEnumerator LoadCol(){
+		yield return new WaitForSeconds (0.3f);
+		Time.timeScale = 1f;
+		SceneManager.LoadScene (sceneNo);
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
