@@ -78,13 +78,16 @@ public class DogControl : MonoBehaviour
 		okClip = audios.clip;
 		bc.enabled = false;
 
+		// A dog with no saved taps still gets its love item's level.
+		int tap = 0;
 		DogTapCount dtc = InventoryControl.GetDogTapCount ();
 		if (dtc != null) {
 			DogAndTap dat = dtc.dogTaps.Find (c => c.dogId == id);
 			if (dat != null) {
-				CalcScore (dat.tap);
+				tap = dat.tap;
 			}
 		}
+		CalcScore (tap);
 	}
 
 	/// <summary>

@@ -75,6 +75,23 @@ public class ItemAndPos{
 	}
 }
 
+[System.Serializable]
+public class DogTapCount{
+	[SerializeField]
+	public List<DogAndTap> dogTaps = new List<DogAndTap>();
+}
+
+[System.Serializable]
+public class DogAndTap{
+	public string dogId;
+	public int tap;
+
+	public DogAndTap (string dId, int t){
+		dogId = dId;
+		tap = t;
+	}
+}
+
 
 public class InventoryControl : MonoBehaviour {
 
