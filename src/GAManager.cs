@@ -37,11 +37,6 @@ public class GAManager : MonoBehaviour {
 	}
 
 	private void LogEvent (string category, string action, string label, long value){
-		Transform ga = transform.Find ("GAv3");
-		if (ga) {
-			ga.GetComponent<GoogleAnalyticsV3> ().LogEvent (category, action, label, value);
-		} else {
-			Debug.Log ("GAv3 not found: " + category + " " + action);
-		}
+		transform.Find ("GAv3").GetComponent<GoogleAnalyticsV3> ().LogEvent (category, action, label, value);
 	}
 }
