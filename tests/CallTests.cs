@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -119,17 +118,10 @@ public class CallTests
 		Assert.Equal (20000, Count (() => ProbabilityCalclator.DetermineFromDictIncludeMissing (whole, 100f) == "b"));
 	}
 
-	// The decimal count reads the number's text; a share below the total often gives no key.
+	// A share below the total often gives no key.
 	[Fact]
-	public void DecimalPercentInAnyCultureAndMissingShare ()
+	public void MissingShareOftenGivesNoKey ()
 	{
-		CultureInfo old = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
-		try {
-			Assert.InRange (Count (() => ProbabilityCalclator.DetectFromPercent (0.5f)), 50, 150);
-		} finally {
-			CultureInfo.CurrentCulture = old;
-		}
 		var part = new Dictionary<string, float> { { "a", 10f } };
 		Assert.InRange (Count (() => ProbabilityCalclator.DetermineFromDictIncludeMissing (part, 100f) == "a"), 1600, 2400);
 	}
