@@ -47,9 +47,9 @@ public class ShuffleController : MonoBehaviour {
 		bool testResult = false;
         var edgePercentage = 0.1f;
 		while(true){
-			// The 10% margin works as an inset only while min is negative and max is positive. For
-			// a 1000-wide canvas, x is drawn from -550 to 450.
-			ret = new Vector3(Random.Range(minX * (1+edgePercentage), maxX * (1-edgePercentage) ), Random.Range(minY * ( 1 + edgePercentage) , maxY * (1 - edgePercentage) ), 0);
+			// A 10% margin is kept inside each edge. For a 1000-wide canvas, x is drawn from -450
+			// to 450.
+			ret = new Vector3(Random.Range(minX * (1-edgePercentage), maxX * (1-edgePercentage) ), Random.Range(minY * ( 1 - edgePercentage) , maxY * (1 - edgePercentage) ), 0);
 			bool result = false;
 			if (shuffleObjs.Length > 0) {
 				foreach (GameObject shuffleObj in shuffleObjs) {
