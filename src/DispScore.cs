@@ -39,9 +39,7 @@ public class DispScore : MonoBehaviour
 			// The money total is written before the best-score check, so every finished round adds
 			// its points even when they are zero.
 			PlayerPrefs.SetInt (Const.prefPossesionMoney, totalScore + point);
-			// A stored best of zero always counts as a new record, so the first round shows the
-			// high-score effect even at zero points.
-			if (point > bestScore || bestScore == 0) {
+			if (point > bestScore) {
 				bestScore = point;
 				highTxt.SetActive (true);
 				highParticle.Play ();
