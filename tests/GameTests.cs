@@ -176,7 +176,7 @@ public class GameTests
 		foreach (var (taps, love, point, after) in new[] {
 			(10, "", "+1", ""), (11, "", "+2", ""), (61, "", "+3", ""), (151, "", "+5", ""),
 			(11, Love (1, 0), "+3", Love (0, 2)), (151, Love (1, 0), "+5", Love (0, 2)), (0, Love (1, 1), "+3", Love (1, 0)), (0, Love (0, 0), "+1", Love (0, 0)) }) {
-			var p = Game (null, new { DogTapCount = Taps (taps), OwnShopItems = love });
+			var p = Game (null, taps > 0 ? new { DogTapCount = Taps (taps), OwnShopItems = love } : (object)new { OwnShopItems = love });
 			p.Do ("click RoomButton(Clone)");
 			TapUp (p);
 			Assert.Contains ("Point: " + point + "\n", p.Do ("wait 0.1"));
