@@ -109,7 +109,6 @@ public static partial class Scenes {
 		GameObject go = Obj ("Main Camera");
 		go.tag = "MainCamera";
 		Camera cam = go.AddComponent<Camera> ();
-		cam.orthographic = true;
 		cam.orthographicSize = 10f;
 		go.AddComponent<GAManager> ();
 		Obj ("GAv3", go.transform).AddComponent<GoogleAnalyticsV3> ();

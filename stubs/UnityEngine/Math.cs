@@ -17,19 +17,9 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2 (0f, 0f); } }
 
-		public static Vector2 operator + (Vector2 a, Vector2 b)
-		{
-			return new Vector2 (a.x + b.x, a.y + b.y);
-		}
-
 		public static Vector2 operator - (Vector2 a, Vector2 b)
 		{
 			return new Vector2 (a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator * (Vector2 a, float d)
-		{
-			return new Vector2 (a.x * d, a.y * d);
 		}
 
 		public static implicit operator Vector2 (Vector3 v)
@@ -42,10 +32,6 @@ namespace UnityEngine
 			return new Vector3 (v.x, v.y, 0f);
 		}
 
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -61,8 +47,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3 (0f, 0f, 0f); } }
-
 		public static Vector3 operator + (Vector3 a, Vector3 b)
 		{
 			return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
@@ -73,10 +57,6 @@ namespace UnityEngine
 			return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Bounds
@@ -145,11 +125,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01 (t);
 			return new Color32 ((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t), (byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
-		}
-
-		public override string ToString ()
-		{
-			return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 		}
 	}
 

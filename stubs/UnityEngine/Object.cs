@@ -149,11 +149,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public override string ToString ()
-		{
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -302,8 +297,6 @@ namespace UnityEngine
 
 		public override string name { get { return go.name; } set { go.name = value; } }
 
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-
 		public T GetComponent<T> ()
 		{
 			return go.GetComponent<T> ();
@@ -312,11 +305,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T> ()
 		{
 			return go.GetComponentInChildren<T> ();
-		}
-
-		public void SendMessage (string methodName, object value = null)
-		{
-			go.SendMessage (methodName, value);
 		}
 	}
 
@@ -350,15 +338,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines ()
-		{
-			foreach (Coroutine co in Engine.coroutines) {
-				if (co.owner == this) {
-					co.done = true;
-				}
-			}
-		}
-
 		public static void print (object message)
 		{
 			Debug.Log (message);
@@ -371,7 +350,7 @@ namespace UnityEngine
 		[NonSerialized] internal List<Transform> children = new List<Transform> ();
 		public Vector3 localPosition;
 
-		public Transform parent { get { return parentT; } set { SetParent (value); } }
+		public Transform parent { get { return parentT; } }
 
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
@@ -379,8 +358,6 @@ namespace UnityEngine
 			get { return parentT == null ? localPosition : parentT.position + localPosition; }
 			set { localPosition = parentT == null ? value : value - parentT.position; }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public void SetParent (Transform p)
 		{

@@ -35,11 +35,7 @@ namespace UnityEngine.EventSystems
 		}
 	}
 
-	public class BaseEventData
-	{
-	}
-
-	public class PointerEventData : BaseEventData
+	public class PointerEventData
 	{
 		public Vector2 position;
 
@@ -100,11 +96,7 @@ namespace UnityEngine.UI
 		public string text = string.Empty;
 	}
 
-	public class Selectable : UIBehaviour
-	{
-	}
-
-	public class Button : Selectable
+	public class Button : UIBehaviour
 	{
 		public class ButtonClickedEvent : Events.UnityEvent
 		{
