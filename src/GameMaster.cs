@@ -40,10 +40,8 @@ public class GameMaster : MonoBehaviour
 
 		// The background dogs need their dog before their first Update.
 		List<Dog> keepDogs = InventoryControl.GetKeepDogs ();
-		if (keepDogs.Count > 0) {
-			foreach (GameObject bg in dogBgs) {
-				bg.GetComponent<DogBgControl> ().SetDog (keepDogs [Random.Range (0, keepDogs.Count)]);
-			}
+		foreach (GameObject bg in dogBgs) {
+			bg.GetComponent<DogBgControl> ().SetDog (keepDogs [Random.Range (0, keepDogs.Count)]);
 		}
 	}
 
