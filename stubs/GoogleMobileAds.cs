@@ -69,6 +69,7 @@ namespace GoogleMobileAds.Api {
 		}
 
 		public void LoadAd (AdRequest request) {
+			Debug.Log ("GoogleMobileAds: interstitial loaded");
 			loaded = true;
 		}
 

@@ -88,6 +88,7 @@ public class TitleTests
 	{
 		var p = new Player ();
 		Assert.Contains ("GoogleMobileAds: banner loaded", p.screen);
+		Assert.Contains ("GoogleMobileAds: interstitial loaded", p.screen);
 		p.Do ("pause");
 		Assert.DoesNotContain ("interstitial", p.Do ("resume"));
 		p.Do ("pause");
@@ -95,7 +96,7 @@ public class TitleTests
 		p.Do ("click ShopButton");
 		p.Do ("wait 0.3");
 		p.Do ("click BackButton");
-		Assert.DoesNotContain ("banner", p.Do ("wait 0.3"));
+		Assert.DoesNotContain ("loaded", p.Do ("wait 0.3"));
 	}
 
 	[Fact]
@@ -132,7 +133,7 @@ public class TitleTests
 			o [i] = p.Do ("resume");
 		}
 		Assert.DoesNotContain ("nterstitial", o [0]);
-		Assert.Contains ("GoogleMobileAds: interstitial shown", o [1]);
+		Assert.Contains ("GoogleMobileAds: interstitial shown\nGoogleMobileAds: interstitial loaded", o [1]);
 		Assert.DoesNotContain ("nterstitial", o [2]);
 		Assert.Contains ("GoogleMobileAds: interstitial shown", o [3]);
 	}
