@@ -9,6 +9,7 @@ public class TitleTests
 		var p = new Player ();
 		Assert.Contains ("SoundLabel: 音なし", p.screen);
 		Assert.Contains ("sound: home", p.screen);
+		Assert.Contains ("GoogleAnalytics: Dog / Get / ポチ / 1", p.screen);
 		Assert.Contains ("\"Setting:BGM\": 1.0", p.Prefs ());
 		Assert.Contains ("{\\\"dogIds\\\":[\\\"1\\\"]}", p.Prefs ());
 		Assert.Equal (1f, p.Get ("UnityEngine.AudioListener", "volume"));
