@@ -161,6 +161,7 @@ public class GoogleMobileAdManager : MonoBehaviour
 	{
 		if (bannerView != null) {
 			bannerView.Destroy ();
+			bannerView = null;
 		}
 	}
 

@@ -20,10 +20,10 @@ public static class ProbabilityCalclator {
         int decimalLength = 0;
         // The digit count comes from the string form, so 12.5 counts one decimal and is scaled by
         // 10, giving a draw from 0 to 999 against 125.
-        if (percent.ToString().IndexOf(".") > 0) {
+        if (percent.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf(".") > 0) {
 
             //小数点以下の桁数を調べる
-            decimalLength = percent.ToString().Split('.')[1].Length;
+            decimalLength = percent.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[1].Length;
         }
 
         // 小数点以下桁数の10のべき乗を取得する

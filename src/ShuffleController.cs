@@ -93,9 +93,8 @@ public class ShuffleController : MonoBehaviour {
         // The collider is turned on only long enough to read its size, then put back to its
         // earlier state.
         shuffleObj[0].GetComponentInChildren<BoxCollider2D>().enabled = true;
-        // The starting value is the local size.x, but the value that replaces it is bounds.size.y
-        // in world space, so the two can be in different units.
-        float xVal = shuffleObj[0].GetComponentInChildren<BoxCollider2D>().size.x;
+        // The larger side of the world bounds.
+        float xVal = shuffleObj[0].GetComponentInChildren<BoxCollider2D>().bounds.size.x;
         if(shuffleObj[0].GetComponentInChildren<BoxCollider2D>().bounds.size.x < shuffleObj[0].GetComponentInChildren<BoxCollider2D>().bounds.size.y){
             xVal = shuffleObj[0].GetComponentInChildren<BoxCollider2D>().bounds.size.y;
         }
