@@ -163,8 +163,10 @@ public class FeverControl : MonoBehaviour
 	private IEnumerator MoviePlay ()
 	{
 		// The music is stopped before the ad, and PlusIdleScore starts it again when the reward is
-		// granted.
-		bgm.stopMusic ();
+		// granted; a scene without a BGMManager has no music to stop.
+		if (bgm) {
+			bgm.stopMusic ();
+		}
 		yield return new WaitForSeconds (0.3f);
 		MainController.insteOK = false;
 		amr.playMovieReward ();
@@ -172,8 +174,10 @@ public class FeverControl : MonoBehaviour
 
 	private void PlusIdleScore (int point)
 	{
-		// bgm is only set when a BGMManager object exists, and this call needs it.
-		bgm.playMusic ();
+		// bgm is only set when a BGMManager object exists.
+		if (bgm) {
+			bgm.playMusic ();
+		}
 		idleScore += point;
 		// The score is persisted at once so the gauge survives a scene reload; UsedFever deletes
 		// the key.
@@ -235,13 +239,12 @@ public class FeverControl : MonoBehaviour
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.ADF_MOVIE_START:
 			break;
-		// Both FINISH and OPEN grant the bonus, so one viewing that raises both adds 1600 points.
+		// Only a finished viewing grants the bonus.
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.ADF_MOVIE_FINISH:
 			PlusIdleScore (movieBonus);
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.ADF_MOVIE_OPEN:
 			FindObjectOfType<GoogleMobileAdManager> ().ShowBanner ();
-			PlusIdleScore (movieBonus);
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.ADF_MOVIE_CLOSE:
 			FindObjectOfType<GoogleMobileAdManager> ().ShowBanner ();

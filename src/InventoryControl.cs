@@ -139,12 +139,12 @@ public class InventoryControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// An id that no longer exists in Const.dogs adds a null entry.
+	/// An id that no longer exists in Const.dogs is skipped.
 	/// </summary>
 	private static List<Dog> setDogsById(List<string> ids){
 		List<Dog> dogs = new List<Dog> ();
 		foreach (string dName in ids) {
-			dogs.Add(System.Array.Find<Dog>(Const.dogs, c => c.id == dName));
+			dogs.AddRange(System.Array.FindAll<Dog>(Const.dogs, c => c.id == dName));
 		}
 		return dogs;
 	}

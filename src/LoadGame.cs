@@ -27,12 +27,12 @@ public class LoadGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The short wait lets the click sound play before the scene unloads. timeScale is reset in
-	/// case the scene was left paused.
+	/// The short wait lets the click sound play before the scene unloads. timeScale is reset
+	/// before it, since WaitForSeconds stalls while a paused scene keeps it at 0.
 	/// </summary>
 	IEnumerator LoadCol(){
-		yield return new WaitForSeconds (0.3f);
 		Time.timeScale = 1f;
+		yield return new WaitForSeconds (0.3f);
 		SceneManager.LoadScene (sceneNo);
 	}
 	// Update is called once per frame

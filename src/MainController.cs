@@ -18,7 +18,7 @@ public class MainController : MonoBehaviour {
     private void Update() {
 
         //バックキー監視
-        if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape)) {
+        if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape)) {
 
             var tran = SceneManager.GetActiveScene().buildIndex;
 

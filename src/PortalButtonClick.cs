@@ -67,7 +67,7 @@ public class PortalButtonClick : MonoBehaviour
 	/// </summary>
 	public void click()
 	{
-		// isClick blocks repeat taps until ShowRakuten clears it.
+		// isClick blocks repeat taps until ShowRakuten, or a failed play, clears it.
 		if (!this.isClick)
 		{
 			this.isClick = true;
@@ -109,7 +109,7 @@ public class PortalButtonClick : MonoBehaviour
 	private IEnumerator MoviePlay() {
 
 		yield return new WaitForSeconds(0.3f);
-		// isMoviePlay is set before playback and cleared again in ShowRakuten.
+		// isMoviePlay is set before playback and cleared again in ShowRakuten or on an error.
 		isMoviePlay = true; //ムービープレイ中は広告動かさない
 		adfi.playMovieInterstitial();
 	}
@@ -148,6 +148,8 @@ public class PortalButtonClick : MonoBehaviour
 				{
 					// ムービー再生時は、ネットワークエラーはカウントされない
 					// failedは失敗
+					this.isClick = false;
+					isMoviePlay = false;
 				}
 				break;
 			// クローズ

@@ -1,5 +1,6 @@
 // Stand-in for the Adfurikun ad SDK: interstitials and banners print; movie ads are ready at once
-// and play through at once, reporting to the game by SendMessage.
+// and play through at once (a movie interstitial fails when a test says), reporting to the game by
+// SendMessage.
 using System.Collections;
 using UnityEngine;
 
@@ -25,6 +26,9 @@ public class AdfurikunMovieInterstitialUtility : MonoBehaviour {
 	public string appId = "example-app";
 	public string key = "example-key";
 
+	// Set by a test: plays report an error instead of a viewing.
+	public static bool fail;
+
 	private GameObject srcObject;
 
 	// A movie is ready as soon as the game asks.
@@ -35,6 +39,10 @@ public class AdfurikunMovieInterstitialUtility : MonoBehaviour {
 
 	public void playMovieInterstitial () {
 		Debug.Log ("Adfurikun: movie interstitial played");
+		if (fail) {
+			Send (ADF_MovieStatus.ERROR);
+			return;
+		}
 		Send (ADF_MovieStatus.START);
 		Send (ADF_MovieStatus.FINISH);
 		Send (ADF_MovieStatus.CLOSE);

@@ -40,6 +40,7 @@ public class CallTests
 	{
 		NewSave ();
 		ShopItem love = Const.shopItems [1];
+		PlayerPrefs.SetString (Const.prefKeepDogs, "{\"dogIds\":[\"gone\"]}");
 		I.SaveKeepDog (Const.dogs [2]);
 		I.SaveOwnItem (Const.items [0]);
 		I.SaveOwnItem (Const.items [0]);

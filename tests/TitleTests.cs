@@ -75,10 +75,15 @@ public class TitleTests
 		}
 		Assert.DoesNotContain ("Exception:", all);
 		File.WriteAllText (Path.Combine (p.save, "PlayerPrefs.json"), p.Prefs ().Replace ("\"ints\": {", "\"ints\": {\"PossesionMoney\": 50,"));
-		p = new Player (p.save);
+		// Left paused, the button still loads; the key held two frames goes back to the title only.
+		p = new Player (p.save, x => x.Set ("UnityEngine.Time", "timeScale", 0f));
 		Assert.Contains ("Adfurikun: interstitial 0 shown", p.Do ("click CollectionButton"));
-		p.Do ("wait 0.3");
-		Assert.Contains ("[GameButton]", p.Do ("back"));
+		Assert.Contains ("[BackButton]", p.Do ("wait 0.3"));
+		for (int i = 0; i < 2; i++) {
+			p.Set ("UnityEngine.Engine", "back", true);
+			p.Do ("wait 0.03");
+		}
+		Assert.Contains ("[GameButton]", p.Do ("wait 0.1"));
 		Assert.Equal (false, p.Get ("UnityEngine.Engine", "quit"));
 		p.Do ("back");
 		Assert.Equal (true, p.Get ("UnityEngine.Engine", "quit"));
@@ -110,6 +115,11 @@ public class TitleTests
 		Assert.Contains ("GoogleAnalytics: Rakuten / ShowPortal / Badge / 3", o);
 		Assert.DoesNotContain ("portal", o + p.Do ("wait 0.4"));
 		Assert.Contains ("SessionM: portal opened (region Japan)", p.Do ("wait 0.2"));
+		// After a failed play the next tap plays again.
+		p.Set ("AdfurikunMovieInterstitialUtility", "fail", true);
+		Assert.DoesNotContain ("portal", p.Do ("click RakutenButton") + p.Do ("wait 1"));
+		p.Set ("AdfurikunMovieInterstitialUtility", "fail", false);
+		Assert.Contains ("SessionM: portal opened", p.Do ("click RakutenButton") + p.Do ("wait 1"));
 	}
 
 	[Fact]
