@@ -99,7 +99,7 @@ public class DogDetailPanel : MonoBehaviour {
 	/// </summary>
 	public void Disp(){
 		backPanel.SetActive (true);
-		dogObj = (GameObject)Instantiate (Resources.Load<GameObject> ("Dog/" + dog.id));
+		dogObj = Instantiate (Resources.Load<GameObject> ("Dog/" + dog.id));
 		dogObj.transform.SetParent (this.transform,false);
 		dogObj.transform.localPosition = new Vector2 (0f, 1.15f);
 

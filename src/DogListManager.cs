@@ -18,18 +18,18 @@ public class DogListManager : MonoBehaviour {
 			// Owned dogs are matched by reference, which works because GetKeepDogs returns the
 			// same instances held in Const.dogs.
 			if (keepDogs.IndexOf (dog) >= 0) {
-				GameObject btn = (GameObject)Instantiate (dogButton);
+				GameObject btn = Instantiate (dogButton);
 				btn.GetComponent<DogButton> ().SetDog (dog);
 				btn.GetComponent<DogButton> ().SetDetailPanel (dogDetailPanel);
 				btn.transform.SetParent (content.transform, false);
 			} else {
-				GameObject btn = (GameObject)Instantiate (notGetButton);
+				GameObject btn = Instantiate (notGetButton);
 				btn.transform.SetParent (content.transform, false);
 			}
 		}
 		// Three more placeholders are always appended after the full list.
 		for (int i = 0; i < 3; i++) {
-			GameObject btn = (GameObject)Instantiate (notGetButton);
+			GameObject btn = Instantiate (notGetButton);
 			btn.transform.SetParent (content.transform, false);
 		}
 	}

@@ -52,10 +52,10 @@ public static class ProbabilityCalclator {
         var toFloatDict = new Dictionary<T, float>();
 
         foreach(var element in targetDict) {
-            toFloatDict.Add(element.Key, (float)(element.Value));
+            toFloatDict.Add(element.Key, element.Value);
         }
 
-        // The values are only cast to float, so the relative weights stay the same.
+        // The values are only converted to float, so the relative weights stay the same.
         return DetermineFromDict<T>(toFloatDict);
     }
 
