@@ -18,12 +18,12 @@ public class ShopManager : MonoBehaviour {
 
 	//ショップアイテムを表示する
 	private void DispShopItem() {
-		var chargedDogs = InventoryControl.GetKeepDogs();
+		var keepDogs = InventoryControl.GetKeepDogs();
 
 		foreach (var s in Const.shopItems) {
 
 			//飼っていない犬の愛情度アップアイテムは表示しない（愛情度）
-			if (s.itemEffect == ShopItem.ITEM_EFFECT.LOVE_LEVEL && chargedDogs.FindIndex(c => c.id == s.effectParam) < 0) {
+			if (s.itemEffect == ShopItem.ITEM_EFFECT.LOVE_LEVEL && keepDogs.FindIndex(c => c.id == s.effectParam) < 0) {
 				continue;
 			}
 
