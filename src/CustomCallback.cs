@@ -36,7 +36,7 @@ public class CustomCallback : ISessionMCallback
 	}
 
 	/// <summary>
-	/// This parameterless overload is private and no shown code calls it.
+	/// This parameterless overload is private and nothing calls it.
 	/// </summary>
 	private void NotifySessionError(){
 		GameObject.Find("RakutenButton").SetActive(false);

@@ -97,7 +97,7 @@ public class PortalButtonClick : MonoBehaviour
 		}
 		else
 		{
-			// Polls every 2 s until a movie is ready. No cap is shown, so it keeps polling.
+			// Polls every 2 s until a movie is ready, with no limit on the number of tries.
 			StartCoroutine(this.ShowInterstitial(2.0f));
 		}
 	}

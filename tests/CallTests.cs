@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 using I = InventoryControl;
 
-// Jobs 18-21 call the game's classes in the default load context; they share the engine's statics,
-// so they stay in this one class (xunit runs its tests one after another).
+// These tests call the game's classes in the default load context; they share the engine's
+// statics, so they stay in this one class (xunit runs its tests one after another).
 public class CallTests
 {
 	static void NewSave ()
